@@ -68,6 +68,7 @@ public class ALevel : MonoBehaviour
             temp.GetComponent<Mouse>().m_isRight = (idindex % 2 == 0) ? true : false;
         }
         item.m_Index = idindex;
+        m_AGameLevel.AddIndexToListLive(item);
         // z is 0, so the world z comes from the camera position.
         temp.transform.position = Camera.main.ScreenToWorldPoint(new Vector3(x, y, 0));
         temp.transform.parent = m_AGameLevel.gameObject.transform; 

@@ -63,6 +63,7 @@ public class SaveManager : MonoBehaviour
         m_Power.Save();
         m_Laser.Save();
         m_Through.Save();
+        m_ScoreCurrent.Save();
         m_BestScore.Save();
         m_IsSaveIngame.Save();
         m_CurrentLevel.Save();
