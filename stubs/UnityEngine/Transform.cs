@@ -51,7 +51,11 @@ namespace UnityEngine
 
         public Quaternion rotation
         {
-            get { return Quaternion.Euler(eulerAngles.x, eulerAngles.y, eulerAngles.z); }
+            get
+            {
+                Vector3 e = eulerAngles;
+                return Quaternion.Euler(e.x, e.y, e.z);
+            }
             set { eulerAngles = value.eulerAngles; }
         }
 
