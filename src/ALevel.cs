@@ -31,8 +31,8 @@ public class ALevel : MonoBehaviour
     }
     public void LoadLevel(int level)
     {
-        string a = ReadString("LevelText/lv" + level);
-        JSONNode parsedNode = JSON.Parse(a);
+        string levelText = ReadString("LevelText/lv" + level);
+        JSONNode parsedNode = JSON.Parse(levelText);
 
         LevelInfo.instance.m_target= parsedNode["targetSum"].AsInt;
         GamePlay.m_TimerCoutDown = parsedNode["time"].AsInt;
@@ -46,7 +46,7 @@ public class ALevel : MonoBehaviour
     }
 
 
-    public void LoadItem(int idindex, int Typpe, int x, int y)
+    public void LoadItem(int idindex, int type, int x, int y)
     {
         // Level coordinates are authored for a 1136x640 screen and scaled to the real pixel size,
         // so x=568 on a 2272-wide screen becomes 1136.
@@ -55,8 +55,8 @@ public class ALevel : MonoBehaviour
 
         x = (int)(x * sizeW);
         y = (int)(y * sizeH);
-        // The cast relies on the prefab being a GameObject, and a Typpe outside m_PreFab throws.
-        GameObject temp = (GameObject)Instantiate(m_PreFab[Typpe]);
+        // The cast relies on the prefab being a GameObject, and a type outside m_PreFab throws.
+        GameObject temp = (GameObject)Instantiate(m_PreFab[type]);
        
 
      
