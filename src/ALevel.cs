@@ -26,8 +26,7 @@ public class ALevel : MonoBehaviour
     static string ReadString(string path)
     {
         TextAsset txt = Resources.Load(path) as TextAsset;
-        string content = txt.text;
-        return content;
+        return txt.text;
     }
     public void LoadLevel(int level)
     {
@@ -65,7 +64,7 @@ public class ALevel : MonoBehaviour
         {
             // Mice with even indices get m_isRight set and odd ones do not, so a reload gives the
             // same result.
-            temp.GetComponent<Mouse>().m_isRight = (idindex % 2 == 0) ? true : false;
+            temp.GetComponent<Mouse>().m_isRight = idindex % 2 == 0;
         }
         item.m_Index = idindex;
         m_AGameLevel.AddIndexToListLive(item);

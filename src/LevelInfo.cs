@@ -199,8 +199,6 @@ public class LevelInfo : MonoBehaviour
     }
     public bool IsDeleted(int index)
     {
-        if (m_ListIndexDeleted.Contains(index))
-            return true;
-        return false;
+        return m_ListIndexDeleted.Contains(index);
     }
 }

@@ -26,7 +26,7 @@ public class RopeMiner : MonoBehaviour
     void Start()
     {
         instance = this;
-        initAngles = new Vector3(transform.eulerAngles.x, transform.eulerAngles.y, transform.eulerAngles.z);
+        initAngles = transform.eulerAngles;
         m_timePlay = 0;
 
         m_HookDefaultSprite.SetActive(true);
